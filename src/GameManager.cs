@@ -14,8 +14,7 @@ public class GameManager : MonoBehaviour
     //Delegate para chamar a tela de  fim de jogo
     public delegate void ofinal(PlayerSO so);
     /// <summary>
-    /// Raised every frame while in GAME_OVER, so the end sound and end screen are triggered
-    /// repeatedly.
+    /// Raised once in GAME_OVER, with the end sound; the manager then stops updating.
     /// </summary>
     public static event ofinal fim;
 
@@ -89,6 +88,7 @@ public class GameManager : MonoBehaviour
                 {
                     Camera.main.GetComponent<AudioSource>().PlayOneShot(endGame);
                     fim(winner);
+                    enabled = false;
                 }
                 break;
             case GameState.DRAW:
