@@ -30,8 +30,7 @@ public class UIManager : MonoBehaviour
     {
         // Depends on a scene object named exactly "Game Manager".
         _gm = GameObject.Find("Game Manager").GetComponent<GameManager>();
-        // Static events keep these subscriptions after the scene unloads, because they are never
-        // removed.
+        // Static events outlive the scene, so OnDestroy removes these subscriptions.
         ButtonController.BtnClick += OnClickButton;
         UIPlayerInstantiate(_gm.player1,_gm.player2);
 
@@ -39,6 +38,13 @@ public class UIManager : MonoBehaviour
         GameManager.fim += EndMessage;
         
 
+    }
+
+    void OnDestroy()
+    {
+        ButtonController.BtnClick -= OnClickButton;
+        GameManager.clear -= ClearUIBoard;
+        GameManager.fim -= EndMessage;
     }
 
     // Update is called once per frame
